@@ -31,6 +31,8 @@ public class Shoot : MonoBehaviour {
 	public string strLog = "No Java Log";
 
 	void Start () {
+		jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
+		curActivity = jc.GetStatic<AndroidJavaObject> ("currentActivity");
 		availableShots = 3;
 		availableShotsGO.GetComponent<GUIText> ().text = availableShots.ToString();
 		Physics.gravity = new Vector3 (0.0f, -20.0f, 0.0f); 

@@ -82,4 +82,14 @@ public class GameTests {
 		Assert.Equal ("4", Text (Game.shots));
 	}
 
+	[Fact]
+	public void CallJavaFuncReachesTheActivityOnlyAfterStart () {
+		Game.Build ();
+		Shoot shoot = Game.shootGO.GetComponent<Shoot> ();
+		shoot.CallJavaFunc ("ShowScore", "3");
+		Assert.Equal ("ShowScore is Called with param 3", shoot.strLog);
+		Shoot.GetInstance ().CallJavaFunc ("ShowScore", "3");
+		Assert.Equal (" is null", Shoot.GetInstance ().strLog);
+		Assert.Same (Shoot.GetInstance (), Shoot.GetInstance ());
+	}
 }
