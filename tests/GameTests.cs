@@ -13,7 +13,7 @@ public class GameTests {
 	}
 
 	static void Land () {
-		while (Ball () != null) {
+		for (int i = 0; i < 200; i++) {
 			Game.Step ();
 		}
 	}
