@@ -68,21 +68,18 @@ public class Shoot : MonoBehaviour {
 	}
 
 	void FixedUpdate () {
-		Vector3 p = arrow.transform.position;
 		// The arrow ping-pongs between x = -4.7 and 4.7 by 0.4 per physics step, and its x sets
 		// the throw power.
-		if (p.x < 4.7f && right == true) {
+		if (arrow.transform.position.x < 4.7f && right == true) {
 			arrow.transform.position += new Vector3 (arrowSpeed, 0.0f, 0.0f);
 		}
-		Vector3 p2 = arrow.transform.position;
-		if (p2.x >= 4.7f) {
+		if (arrow.transform.position.x >= 4.7f) {
 			right = false;
 		}
 		if (right == false) {
 			arrow.transform.position -= new Vector3 (arrowSpeed, 0.0f, 0.0f);
 		}
-		Vector3 p3 = arrow.transform.position;
-		if (p3.x <= -4.7f) {
+		if (arrow.transform.position.x <= -4.7f) {
 			right = true;
 		}
 	
@@ -91,7 +88,7 @@ public class Shoot : MonoBehaviour {
 			thrown = true;
 			availableShots--; 
 			availableShotsGO.GetComponent<GUIText> ().text = availableShots.ToString ();
-			ballClone = Instantiate (ball, ballPos, transform.rotation) as GameObject;
+			ballClone = Instantiate (ball, ballPos, transform.rotation);
 			// Arrow x shifts both components equally, e.g. x = 2 gives an impulse of (0, 28, 42)
 			// and x = -4.7 gives (0, 21.3, 35.3).
 			throwSpeed.y += arrow.transform.position.x;
@@ -129,9 +126,7 @@ public class Shoot : MonoBehaviour {
 		string fileContents = sr.ReadLine ();
 		Debug.Log (fileContents);
 		sr.Close ();
-		int prunedScore = 0;
-		prunedScore = System.Convert.ToInt32 (fileContents);
-		return prunedScore;
+		return System.Convert.ToInt32 (fileContents);
 	}
 
 	void endOfGame() {
