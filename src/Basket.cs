@@ -12,17 +12,17 @@ public class Basket : MonoBehaviour {
 	void OnCollisionEnter() {
 		GetComponent<AudioSource>().Play ();
 		Debug.Log ("ON COLLISION SCORE " + score.GetComponent<GUIText>().text);
-		int prunedScore = int.Parse (score.GetComponent<GUIText>().text);
-		score.GetComponent<GUIText> ().text = prunedScore.ToString();
+		int parsedScore = int.Parse (score.GetComponent<GUIText>().text);
+		score.GetComponent<GUIText> ().text = parsedScore.ToString();
 	}
 
 	void OnTriggerEnter() {
 		// Score is kept as the GUIText text itself, so it must always hold an integer or int.Parse
 		// throws.
-		int prunedScore = int.Parse (score.GetComponent<GUIText>().text);
-		prunedScore += 1;
+		int parsedScore = int.Parse (score.GetComponent<GUIText>().text);
+		parsedScore += 1;
 		playerScore += 1;
-		score.GetComponent<GUIText> ().text = prunedScore.ToString();
+		score.GetComponent<GUIText> ().text = parsedScore.ToString();
 		Debug.Log ("ON TRIGGER SCORE " + score.GetComponent<GUIText>().text);
 		AudioSource.PlayClipAtPoint (basket, this.transform.position);
 	}
