@@ -46,15 +46,15 @@ public class Shoot : MonoBehaviour {
 	}
 
 
-	public void CallJavaFunc(string strFuncName, string strTemp){
+	public void CallJavaFunc(string strFuncName, string strParam){
 		if( curActivity == null ){
 			strLog = curActivity + " is null";
 			return;
 		}
 
 		strLog = "Before call " + strFuncName;
-		curActivity.Call (strFuncName, strTemp);
-		strLog = strFuncName + " is Called with param " + strTemp;
+		curActivity.Call (strFuncName, strParam);
+		strLog = strFuncName + " is Called with param " + strParam;
 	}
 
 	public void SetJavaLog(string strJavaLog){
